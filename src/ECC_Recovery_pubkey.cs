@@ -23,7 +23,7 @@ namespace net_prirerel_oblarel_wallet_Lite
 
             if (d_is_hex)
             {
-                d = System.Numerics.BigInteger.Parse(prvkey_d, System.Globalization.NumberStyles.AllowHexSpecifier);
+                d = System.Numerics.BigInteger.Parse("0" + prvkey_d, System.Globalization.NumberStyles.AllowHexSpecifier);
             }
             else
             {
@@ -105,7 +105,7 @@ namespace net_prirerel_oblarel_wallet_Lite
 
             if (d_is_hex)
             {
-                d = System.Numerics.BigInteger.Parse(prvkey_d, System.Globalization.NumberStyles.AllowHexSpecifier);
+                d = System.Numerics.BigInteger.Parse("0" + prvkey_d, System.Globalization.NumberStyles.AllowHexSpecifier);
             }
             else
             {

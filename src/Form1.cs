@@ -36,10 +36,9 @@ namespace net_prirerel_oblarel_wallet_lite
             {
                 string curvename = cmb_curve.Text;
                 string keys_sequence = ECC_CLASS.random_key_pairs_sequence(curvename);
-                //zero is added so that a key starting with 8..F is not read as a negative number
                 string qxqy = (curvename == "nistp256")
-                    ? ECC_Recovery_pubkey.nistp_recovery("0" + Program.keys_prvkey_d, true, true)
-                    : ECC_Recovery_pubkey.secp_recovery("0" + Program.keys_prvkey_d, true, true);
+                    ? ECC_Recovery_pubkey.nistp_recovery(Program.keys_prvkey_d, true, true)
+                    : ECC_Recovery_pubkey.secp_recovery(Program.keys_prvkey_d, true, true);
                 string[] q_seq = qxqy.Split('^');
                 string parity = ("02468ACE".IndexOf(q_seq[3][63]) >= 0) ? "2" : "1";
                 string anonymous_id = ECC_CLASS.save_key_pairs_in_hex_with_aes256(txt_wallet_id.Text,

@@ -50,8 +50,8 @@ public class Form1_tests
             Assert.Contains("<algorithm_id>" + Environment.NewLine + algorithm_id + Environment.NewLine, keys);
             Assert.Contains("<public_key_b58>" + Environment.NewLine + public_key + Environment.NewLine, keys);
             string[] q = ((curvename == "secp256k1")
-                ? ECC_Recovery_pubkey.secp_recovery("0" + Program.keys_prvkey_d, true, true)
-                : ECC_Recovery_pubkey.nistp_recovery("0" + Program.keys_prvkey_d, true, true)).Split('^');
+                ? ECC_Recovery_pubkey.secp_recovery(Program.keys_prvkey_d, true, true)
+                : ECC_Recovery_pubkey.nistp_recovery(Program.keys_prvkey_d, true, true)).Split('^');
             base58_class b58 = new base58_class();
             Assert.Equal(b58.Encode_in_hex("0" + q[1]) + "~" + b58.Encode_in_hex("0" + q[3]),
                 ECC_decompress.decompress_b58_in_b58_out_secp256k1(public_key, curvename));
