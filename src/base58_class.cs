@@ -12,7 +12,7 @@ namespace net_prirerel_oblarel_wallet_Lite
         public string Encode_in_hex(string data)
         {
             BigInteger bigInt = BigInteger.Parse(
-                  data, NumberStyles.AllowHexSpecifier);
+                  "0" + data, NumberStyles.AllowHexSpecifier);
 
             StringBuilder result = new StringBuilder();
 
@@ -51,7 +51,7 @@ namespace net_prirerel_oblarel_wallet_Lite
             {
                 if (character != '1') break;
                 Array.Resize(ref bigIntBytes, bigIntBytes.Length + 1);
-                bigIntBytes[0] = 0;
+                bigIntBytes[bigIntBytes.Length - 1] = 0;
             }
 
             BigInteger hex_out_bint = new BigInteger(bigIntBytes);
