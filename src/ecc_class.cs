@@ -32,34 +32,34 @@ namespace net_prirerel_oblarel_wallet_Lite
             base58_class b58 = new base58_class();
             txt_log log_it = new txt_log();
 
-            //zero is added to prevent octopus response from being a number in big int format,
+            //zero is added to prevent the hex key from being a number in big int format,
             //since it really isnt a number at all, it will remain as is and not be removed
-            string phicurve, currprvd, currprvqx, currprvqy, anonymousid;
+            string curvename, d, qx, qy, aes_secret_salted;
             string[] key_seq = keys_sequence.Split(new[] { "^" }, StringSplitOptions.None);
-            phicurve = key_seq[1];
-            currprvd = key_seq[3];
-            currprvqx = key_seq[5];
-            currprvqy = key_seq[7];
+            curvename = key_seq[1];
+            d = key_seq[3];
+            qx = key_seq[5];
+            qy = key_seq[7];
 
-            currprvd = "0" + currprvd;
-            currprvqx = "0" + currprvqx;
-            currprvd = b58.Encode_in_hex(currprvd);
-            currprvqx = b58.Encode_in_hex(currprvqx);
+            d = "0" + d;
+            qx = "0" + qx;
+            d = b58.Encode_in_hex(d);
+            qx = b58.Encode_in_hex(qx);
 
-            string pubkey_str_b58 = currprvqx + "~" + currprvqy;
+            string pubkey_str_b58 = qx + "~" + qy;
             string anonymous_id_pt = HASH_CLASS.HASH_SHA256(pubkey_str_b58);
-            anonymousid = HASH_CLASS.HASH_SHA256(wallet_secret_sha256 + "~" + anonymous_id_pt);
-            string anonymousid_aes = Crypto.AES_Encrypt_by_secret_with_custom_padding(anonymous_id_pt, anonymousid);
+            aes_secret_salted = HASH_CLASS.HASH_SHA256(wallet_secret_sha256 + "~" + anonymous_id_pt);
+            string anonymous_id_aes = Crypto.AES_Encrypt_by_secret_with_custom_padding(anonymous_id_pt, aes_secret_salted);
 
-            string prvkey_aes = Crypto.AES_Encrypt_by_secret_with_custom_padding(currprvd, anonymousid);
+            string prvkey_aes = Crypto.AES_Encrypt_by_secret_with_custom_padding(d, aes_secret_salted);
 
 
 
 
 
             string algorithm_id = "";
-            if (phicurve == "secp256k1") { algorithm_id = "B"; }
-            if (phicurve == "nistp256") { algorithm_id = "C"; }
+            if (curvename == "secp256k1") { algorithm_id = "B"; }
+            if (curvename == "nistp256") { algorithm_id = "C"; }
             string s1 = "";
             s1 += "<oblarel_chain_keys>" + Environment.NewLine;
             s1 += "<algorithm_id>" + Environment.NewLine;
@@ -72,13 +72,13 @@ namespace net_prirerel_oblarel_wallet_Lite
             s1 += prvkey_aes + Environment.NewLine;
             s1 += "</private_key_aes>" + Environment.NewLine;
             s1 += "<anonymous_id_aes>" + Environment.NewLine;
-            s1 += anonymousid_aes + Environment.NewLine;
+            s1 += anonymous_id_aes + Environment.NewLine;
             s1 += "</anonymous_id_aes>" + Environment.NewLine;
             s1 += "<anonymous_id_pt>" + Environment.NewLine;
             s1 += anonymous_id_pt + Environment.NewLine;
             s1 += "</anonymous_id_pt>" + Environment.NewLine;
             s1 += "<aes_secret_salted>" + Environment.NewLine;
-            if (wallet_secret_expose) { s1 += anonymousid + Environment.NewLine; } else { s1 += "n/a" + Environment.NewLine; }
+            if (wallet_secret_expose) { s1 += aes_secret_salted + Environment.NewLine; } else { s1 += "n/a" + Environment.NewLine; }
             s1 += "</aes_secret_salted>" + Environment.NewLine;
             s1 += "<aes_info>" + Environment.NewLine;
             s1 += "https://mailarchive.ietf.org/arch/msg/ideas/VEzD4RXKlCFIUftYIrrEdMFgoW0/" + Environment.NewLine;
@@ -97,7 +97,6 @@ namespace net_prirerel_oblarel_wallet_Lite
             ECDsa ec = ECDsa.Create(curve);
 
             ECParameters privateKey = ec.ExportParameters(true);
-            ECParameters publicKey = ec.ExportParameters(false);
             string pd, qx, qy;
             pd = BitConverter.ToString(privateKey.D).Replace("-", string.Empty);
             qx = BitConverter.ToString(privateKey.Q.X).Replace("-", string.Empty);
@@ -111,20 +110,20 @@ namespace net_prirerel_oblarel_wallet_Lite
             pd = Crypto.AES_Encrypt_by_secret_with_custom_padding(pd, wallet_secret_sha256);
             log_it.log_it_over(pd, wallet_id + "_prvkey_aes256.txt");
             log_it.log_it_over(qx + "~" + qy, wallet_id + "_pubkey_basexx.txt");
-            string prv_id, prv_id_bft;
+            string prv_id, prv_id_aes;
             prv_id = HASH_CLASS.HASH_SHA256(qx + "~" + qy);
-            prv_id_bft = Crypto.AES_Encrypt_by_secret_with_custom_padding(prv_id, wallet_secret_sha256);
+            prv_id_aes = Crypto.AES_Encrypt_by_secret_with_custom_padding(prv_id, wallet_secret_sha256);
 
 
             if (curvename == "secp256k1")
             {
-                log_it.log_it_over("B~" + prv_id_bft, wallet_id + "_anonymous_id.txt");
+                log_it.log_it_over("B~" + prv_id_aes, wallet_id + "_anonymous_id.txt");
             }
             if (curvename == "nistp256")
             {
-                log_it.log_it_over("C~" + prv_id_bft, wallet_id + "_anonymous_id.txt");
+                log_it.log_it_over("C~" + prv_id_aes, wallet_id + "_anonymous_id.txt");
             }
-            return prv_id_bft;
+            return prv_id_aes;
         }
         //=========================================================
         public static string sign_data_b58param_b64ret(string dataString, string d_b58, string xy_b58, string curvename)
@@ -167,7 +166,6 @@ namespace net_prirerel_oblarel_wallet_Lite
 
             ECDsa ecdsa = ECDsa.Create(ecParams);
             byte[] signedData = ecdsa.SignHash(hash);
-            string s1 = BitConverter.ToString(signedData).Replace("-", string.Empty);
             return Convert.ToBase64String(signedData);
         }
         //=========================================================
@@ -205,8 +203,8 @@ namespace net_prirerel_oblarel_wallet_Lite
 
             ECDsa ecdsa = ECDsa.Create(ecParams);
 
-            bool foo = ecdsa.VerifyHash(hash, signedData);
-            if (foo == true)
+            bool verified = ecdsa.VerifyHash(hash, signedData);
+            if (verified == true)
             {
                 return true;
             }
@@ -215,10 +213,10 @@ namespace net_prirerel_oblarel_wallet_Lite
         //=========================================================
         public static byte[] FromHexString(string hex)
         {
-            int _2len = hex.Length;
-            byte[] returnBytes = new byte[_2len / 2];
+            int hex_length = hex.Length;
+            byte[] returnBytes = new byte[hex_length / 2];
 
-            for (int i = 0; i < _2len; i += 2)
+            for (int i = 0; i < hex_length; i += 2)
             {
                 returnBytes[i / 2] = Convert.ToByte(hex.Substring(i, 2), 16);
             }
@@ -241,7 +239,6 @@ namespace net_prirerel_oblarel_wallet_Lite
             ECDsa ec = ECDsa.Create(curve);
 
             ECParameters privateKey = ec.ExportParameters(true);
-            ECParameters publicKey = ec.ExportParameters(false);
             string pd, qx, qy;
             pd = BitConverter.ToString(privateKey.D).Replace("-", string.Empty);
             qx = BitConverter.ToString(privateKey.Q.X).Replace("-", string.Empty);
@@ -287,7 +284,7 @@ namespace net_prirerel_oblarel_wallet_Lite
             file_name_1 = my_app_path + "ecc_me_prvkey_aes256.txt";
             d = File.ReadAllText(file_name_1).Replace("\r\n", "");
             file_name_1 = my_app_path + "ecc_me_pubkey_x_base64.txt";
-            qx = File.ReadAllText(file_name_1).Replace("\r\n", ""); ;
+            qx = File.ReadAllText(file_name_1).Replace("\r\n", "");
             file_name_1 = my_app_path + "ecc_me_pubkey_y_base64.txt";
             qy = File.ReadAllText(file_name_1).Replace("\r\n", "");
             test_output = (test_output + ("D= " + d + " (" + d.Length + ")") + Environment.NewLine);
@@ -354,8 +351,8 @@ namespace net_prirerel_oblarel_wallet_Lite
                 Environment.NewLine + Convert.ToBase64String(signedData));
 
 
-            bool foo = ecdsa.VerifyHash(hash, signedData);
-            if (foo == true)
+            bool verified = ecdsa.VerifyHash(hash, signedData);
+            if (verified == true)
             {
                 test_output = (test_output + Environment.NewLine + Environment.NewLine + "Signature verifies");
             }
