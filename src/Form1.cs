@@ -55,7 +55,7 @@ namespace net_prirerel_oblarel_wallet_lite
         {
             run_job(() =>
             {
-                string xy = ECC_decompress.decompress_b58_in_b58_out_secp256k1(txt_public_key.Text, cmb_curve.Text);
+                string xy = ECC_decompress.decompress_b58_in_b58_out(txt_public_key.Text, cmb_curve.Text);
                 Program.form_sign = ECC_CLASS.sign_data_b58param_b64ret(txt_message.Text,
                     new base58_class().Encode_in_hex("0" + Program.keys_prvkey_d), xy, cmb_curve.Text);
                 Program.form_sign_qc = ECC_CLASS.sign_data_b58param_b64ret_check(txt_message.Text, Program.form_sign, xy, cmb_curve.Text);
@@ -68,7 +68,7 @@ namespace net_prirerel_oblarel_wallet_lite
         {
             run_job(() =>
             {
-                string xy = ECC_decompress.decompress_b58_in_b58_out_secp256k1(txt_public_key.Text, cmb_curve.Text);
+                string xy = ECC_decompress.decompress_b58_in_b58_out(txt_public_key.Text, cmb_curve.Text);
                 bool verifies = ECC_CLASS.sign_data_b58param_b64ret_check(txt_message.Text, txt_signature.Text, xy, cmb_curve.Text);
                 return verifies ? "Signature verifies" : "Signature not verified!";
             });

@@ -7,57 +7,57 @@ namespace net_prirerel_oblarel_wallet_Lite
     public class ECC_decompress
     {
         //=========================================================
-        public static string decompress_b58_in_b58_out_secp256k1(string compressed, string curvename)
+        public static string decompress_b58_in_b58_out(string compressed, string curvename)
         {
             base58_class b58 = new base58_class();
             string[] key_seq = compressed.Split(new[] { "~" }, StringSplitOptions.None);
-            string v1 = key_seq[0];
-            string p1 = key_seq[1];
-            v1 = b58.Decode_out_bint(v1);
-            BigInteger x_value = BigInteger.Parse(v1);
-            v1 = x_value.ToString("X").PadLeft(64,'0');
-            if (v1.StartsWith("0") && v1.Length > 64)
+            string x_str = key_seq[0];
+            string parity_id = key_seq[1];
+            x_str = b58.Decode_out_bint(x_str);
+            BigInteger x_value = BigInteger.Parse(x_str);
+            x_str = x_value.ToString("X").PadLeft(64,'0');
+            if (x_str.StartsWith("0") && x_str.Length > 64)
             {
-                v1 = v1.Substring(1, v1.Length - 1);
+                x_str = x_str.Substring(1, x_str.Length - 1);
             }
-            while (v1.Length < 64)
+            while (x_str.Length < 64)
             {
-                v1 = "0" + v1;
+                x_str = "0" + x_str;
             }
-            string x = v1 + "~" + p1;
+            string compressed_hex = x_str + "~" + parity_id;
             string x_y = "";
             string x_q = "", y_q = "";
             string xy = "";
             if (curvename == "secp256k1")
             {
-                x_y = decompress_hex_in_hex_out_secp256k1(x);
+                x_y = decompress_hex_in_hex_out_secp256k1(compressed_hex);
                 string[] xy_seq = x_y.Split(new[] { "~" }, StringSplitOptions.None);
                 x_q = xy_seq[1];
                 y_q = xy_seq[3];
             }
             if (curvename == "nistp256")
             {
-                x_y = decompress_hex_in_hex_out_nistp256(x);
+                x_y = decompress_hex_in_hex_out_nistp256(compressed_hex);
                 string[] xy_seq = x_y.Split(new[] { "~" }, StringSplitOptions.None);
                 x_q = xy_seq[1];
                 y_q = xy_seq[3];
             }
-            string three_char_fill;
+            string x_b58;
 
-            three_char_fill = x_q;
-            three_char_fill = "0" + three_char_fill;
-            three_char_fill = b58.Encode_in_hex(three_char_fill);
-            string four_char_fill;
+            x_b58 = x_q;
+            x_b58 = "0" + x_b58;
+            x_b58 = b58.Encode_in_hex(x_b58);
+            string y_b58;
 
-            four_char_fill = y_q;
-            four_char_fill = "0" + four_char_fill;
-            four_char_fill = b58.Encode_in_hex(four_char_fill);
-            xy = three_char_fill + "~" + four_char_fill;
+            y_b58 = y_q;
+            y_b58 = "0" + y_b58;
+            y_b58 = b58.Encode_in_hex(y_b58);
+            xy = x_b58 + "~" + y_b58;
             return xy;
         }
         //=========================================================
         //=========================================================
-        public static string decompress_hex_in_b58_out_secp256k1(string compressed, string curvename)
+        public static string decompress_hex_in_b58_out(string compressed, string curvename)
         {
             base58_class b58 = new base58_class();
             string x_y = "";
@@ -77,30 +77,30 @@ namespace net_prirerel_oblarel_wallet_Lite
                 x_q = xy_seq[1];
                 y_q = xy_seq[3];
             }
-            string three_char_fill;
+            string x_b58;
 
-            three_char_fill = x_q;
-            three_char_fill = "0" + three_char_fill;
-            three_char_fill = b58.Encode_in_hex(three_char_fill);
-            string four_char_fill;
+            x_b58 = x_q;
+            x_b58 = "0" + x_b58;
+            x_b58 = b58.Encode_in_hex(x_b58);
+            string y_b58;
 
-            four_char_fill = y_q;
-            four_char_fill = "0" + four_char_fill;
-            four_char_fill = b58.Encode_in_hex(four_char_fill);
-            xy = three_char_fill + "~" + four_char_fill;
+            y_b58 = y_q;
+            y_b58 = "0" + y_b58;
+            y_b58 = b58.Encode_in_hex(y_b58);
+            xy = x_b58 + "~" + y_b58;
             return xy;
         }
         //=========================================================
         public static string decompress_hex_in_hex_out_secp256k1(string compressed)
         {
             string[] key_seq = compressed.Split(new[] { "~" }, StringSplitOptions.None);
-            string x_abc = key_seq[0];
+            string x_hex = key_seq[0];
             string parity_id = key_seq[1];
-            if ("89ABCDEF".IndexOf(x_abc.Substring(0, 1).ToUpper()) >= 0)
+            if ("89ABCDEF".IndexOf(x_hex.Substring(0, 1).ToUpper()) >= 0)
             {
-                x_abc = ("0" + x_abc);
+                x_hex = ("0" + x_hex);
             }
-            BigInteger x_value = BigInteger.Parse(x_abc, NumberStyles.AllowHexSpecifier);
+            BigInteger x_value = BigInteger.Parse(x_hex, NumberStyles.AllowHexSpecifier);
             BigInteger p_value = BigInteger.Parse("0fffffffffffffffffffffffffffffffffffffffffffffffffffffffefffffc2f", NumberStyles.AllowHexSpecifier);
             BigInteger exponent = (p_value + 1) / 4;
 
@@ -134,13 +134,13 @@ namespace net_prirerel_oblarel_wallet_Lite
         public static string decompress_hex_in_hex_out_nistp256(string compressed)
         {
             string[] key_seq = compressed.Split(new[] { "~" }, StringSplitOptions.None);
-            string x_abc = key_seq[0];
+            string x_hex = key_seq[0];
             string parity_id = key_seq[1];
-            if ("89ABCDEF".IndexOf(x_abc.Substring(0, 1).ToUpper()) >= 0)
+            if ("89ABCDEF".IndexOf(x_hex.Substring(0, 1).ToUpper()) >= 0)
             {
-                x_abc = ("0" + x_abc);
+                x_hex = ("0" + x_hex);
             }
-            BigInteger x_value = BigInteger.Parse(x_abc, NumberStyles.AllowHexSpecifier);
+            BigInteger x_value = BigInteger.Parse(x_hex, NumberStyles.AllowHexSpecifier);
             BigInteger p_value = BigInteger.Parse("0ffffffff00000001000000000000000000000000ffffffffffffffffffffffff", NumberStyles.AllowHexSpecifier);
             BigInteger b_value = BigInteger.Parse("41058363725152142129326129780047268409114441015993725554835256314039467401291");
             BigInteger exponent = (p_value + 1) / 4;

@@ -54,7 +54,7 @@ public class Form1_tests
                 : ECC_Recovery_pubkey.nistp_recovery(Program.keys_prvkey_d, true, true)).Split('^');
             base58_class b58 = new base58_class();
             Assert.Equal(b58.Encode_in_hex("0" + q[1]) + "~" + b58.Encode_in_hex("0" + q[3]),
-                ECC_decompress.decompress_b58_in_b58_out_secp256k1(public_key, curvename));
+                ECC_decompress.decompress_b58_in_b58_out(public_key, curvename));
 
             TextBox output = find<TextBox>(form, "txt_output");
             find<TextBox>(form, "txt_message").Text = "pay 5 to bob";
