@@ -19,7 +19,7 @@ namespace net_prirerel_oblarel_wallet_Lite
             nistp256.SetGeneratorPoint(G);
 
 
-            System.Numerics.BigInteger d = 12345;
+            System.Numerics.BigInteger d;
 
             if (d_is_hex)
             {
@@ -101,7 +101,7 @@ namespace net_prirerel_oblarel_wallet_Lite
             ECPoint_Recovery G = new ECPoint_Recovery(G_x, G_y, secp256k1, "G (Generator point)");
             secp256k1.SetGeneratorPoint(G);
 
-            System.Numerics.BigInteger d = 12345;
+            System.Numerics.BigInteger d;
 
             if (d_is_hex)
             {
